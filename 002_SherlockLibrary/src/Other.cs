@@ -1,0 +1,68 @@
+using System;
+using System.Collections;
+using System.Data;
+using Microsoft.Win32;
+
+namespace Sherlock.Library
+{
+	/// <summary>
+	/// Summary description for Other.
+	/// </summary>
+	public class Other
+	{
+        public void GetOther(DataTable dt)
+        {
+            RegistryKey key = Registry.LocalMachine;
+
+            // ControlSet001 is read directly, not CurrentControlSet. A missing key adds nothing.
+            key = key.OpenSubKey(@"SYSTEM\ControlSet001\Enum\USB\");
+            if (key != null)
+            {
+                GetSubKeys(key, dt);
+            }
+
+            RegistryKey key1 = Registry.LocalMachine;
+            key1 = key1.OpenSubKey(@"SYSTEM\ControlSet001\Enum\HID");
+            if (key1 != null)
+            {
+                GetSubKeys(key1, dt);
+            }
+        }
+
+        /// <summary>
+        /// Walks every subkey depth-first. Each level's DeviceDesc values are sorted only among
+        /// themselves and are added after all deeper levels, so child entries appear before their
+        /// parent's. Each value ends with a newline and has an empty Label.
+        /// </summary>
+        private void GetSubKeys(RegistryKey SubKey, DataTable dt)
+        {
+            ArrayList array = new ArrayList();
+
+            foreach (string strKeys in SubKey.GetSubKeyNames())
+            {
+                if (strKeys != null)
+                {
+                    RegistryKey key = Registry.LocalMachine;
+                    key = SubKey.OpenSubKey(strKeys);
+
+                    if (key.GetValue("DeviceDesc") != null)
+                    {
+                        array.Add(key.GetValue("DeviceDesc").ToString() + System.Environment.NewLine);
+                    }
+
+                    GetSubKeys(key, dt);
+                }
+            }
+
+            array.Sort();
+
+            foreach (string strDevices in array)
+            {
+                DataRow dRow = dt.NewRow();
+                dRow["Label"] = string.Empty;
+                dRow["Value"] = strDevices;
+                dt.Rows.Add(dRow);
+            }
+        }
+    }
+}
