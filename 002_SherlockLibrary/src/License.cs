@@ -16,12 +16,12 @@ namespace Sherlock.Library
             myKey = myKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion");
 
             char[] digitMap = new char[] {'B','C','D','F','G','H','J','K','M','P','Q','R','T','V','W','X','Y','2','3','4','6','7','8','9'};
-            // Only the first 15 bytes of DigitalProductId are used. The value must exist and hold
-            // at least 15 bytes.
+            // The encoded key is the 15 bytes of DigitalProductId from offset 52 on. The value must
+            // exist and hold at least 67 bytes.
             byte[] digitalPID = (byte[])myKey.GetValue("DigitalProductId");
 
             byte[] key = new byte[15];
-            Array.Copy(digitalPID, key, key.Length);            
+            Array.Copy(digitalPID, 52, key, 0, key.Length);            
             char[] charKey = new char[25];
 
             // Treats the 15 bytes as one number, with key[14] as the most significant byte, and
