@@ -93,19 +93,19 @@ namespace Sherlock.Library
                 // position.
                 searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia");
                 // Counter to iterate through the ArrayList of UnHardDrives
-                int i = searcher.Get().Count - 1;                
+                int i = 0;
                 foreach (ManagementObject managementObject in searcher.Get())
                 {
-                    // Walks the disk list backwards: with three media, the first goes to
-                    // uhdArray[2] and the last to uhdArray[0]. There must be no more media
-                    // instances than disks, or the index leaves the list.
+                    // Both classes list the drives in the same order, so the first medium goes to
+                    // uhdArray[0]. There must be no more media instances than disks, or the index
+                    // leaves the list.
                     UnHardDrive uhd = (UnHardDrive)uhdArray[i];
                     // A missing serial number is shown as "None".
                     if (managementObject["SerialNumber"] == null)
                         uhd.SerialNo = "None";
                     else
                         uhd.SerialNo = managementObject["SerialNumber"].ToString();
-                    i--;					
+                    i++;					
                 }
 
                 // Get values and iterate through ArrayList to display each object
