@@ -196,7 +196,7 @@ namespace ExceptionManager
 
 					MailAttachment attach = new MailAttachment(System.Windows.Forms.Application.StartupPath + "\\Exception.xml");
 					mail.Attachments.Add(attach);
-					SmtpMail.SmtpServer="mail.errorreports.example";
+					SmtpMail.SmtpServer=System.Configuration.ConfigurationManager.AppSettings["SmtpServer"] ?? "mail.errorreports.example";
 					SmtpMail.Send(mail);
 					
 					// The log is deleted only after Send returns, so a failed send leaves every
