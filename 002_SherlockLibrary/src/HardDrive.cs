@@ -97,8 +97,9 @@ namespace Sherlock.Library
                 foreach (ManagementObject managementObject in searcher.Get())
                 {
                     // Both classes list the drives in the same order, so the first medium goes to
-                    // uhdArray[0]. There must be no more media instances than disks, or the index
-                    // leaves the list.
+                    // uhdArray[0]. Media past the last disk, such as optical media, are left out.
+                    if (i == uhdArray.Count)
+                        break;
                     UnHardDrive uhd = (UnHardDrive)uhdArray[i];
                     // A missing serial number is shown as "None".
                     if (managementObject["SerialNumber"] == null)
