@@ -19,6 +19,7 @@ namespace Sherlock.Library
             if (key != null)
             {
                 GetSubKeys(key, dt);
+                key.Close();
             }
 
             RegistryKey key1 = Registry.LocalMachine;
@@ -26,6 +27,7 @@ namespace Sherlock.Library
             if (key1 != null)
             {
                 GetSubKeys(key1, dt);
+                key1.Close();
             }
         }
 
@@ -43,7 +45,15 @@ namespace Sherlock.Library
                 if (strKeys != null)
                 {
                     RegistryKey key = Registry.LocalMachine;
-                    key = SubKey.OpenSubKey(strKeys);
+                    try
+                    {
+                        key = SubKey.OpenSubKey(strKeys);
+                    }
+                    catch (System.Security.SecurityException)
+                    {
+                        // A key that only the system account may read is left out, with all below it.
+                        continue;
+                    }
 
                     if (key.GetValue("DeviceDesc") != null)
                     {
@@ -51,6 +61,7 @@ namespace Sherlock.Library
                     }
 
                     GetSubKeys(key, dt);
+                    key.Close();
                 }
             }
 
