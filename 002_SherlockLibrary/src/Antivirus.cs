@@ -51,8 +51,8 @@ namespace Sherlock.Library
                                 dRow = dt.NewRow();
                                 dRow["Label"] = "Antivirus Software";
                                 // Name and version are joined by one space, so the row reads as
-                                // the name followed by the version.
-                                dRow["Value"] = software.GetValue("DisplayName").ToString() + " " + software.GetValue("DisplayVersion").ToString();
+                                // the name followed by the version; a missing version leaves the name.
+                                dRow["Value"] = software.GetValue("DisplayName").ToString() + " " + (string)software.GetValue("DisplayVersion");
                                 dt.Rows.Add(dRow);
                             }                            
                     }
@@ -61,10 +61,13 @@ namespace Sherlock.Library
 
             RegistryKey localMachine = Registry.LocalMachine;
             // This is read outside the uninstall loop, so the definition row is attempted even
-            // when no software row was added above.
+            // when no software row was added above. Without the key there is no definition row.
             localMachine = localMachine.OpenSubKey(@"SOFTWARE\Symantec\SharedDefs");
+            if (localMachine == null)
+                return;
 
             string LastUpdated = localMachine.GetValue("DEFWATCH_10").ToString();
+            localMachine.Close();
             // The pattern removes the fixed short-path folder prefix, leaving only the file name
             // part. Every occurrence is removed.
             LastUpdated = System.Text.RegularExpressions.Regex.Replace(LastUpdated, @"C:\\PROGRA~1\\COMMON~1\\SYMANT~1\\VIRUSD~1\\", string.Empty);
