@@ -20,7 +20,7 @@ namespace Sherlock.Library
             // falls back to a case-insensitive match.
             dRow["label"] = "Installed Memory";
             // This is integer division, so any remainder is dropped before " MB" is appended.
-            dRow["Value"] = Convert.ToString((mem / 1044000)) + " MB";
+            dRow["Value"] = Convert.ToString((mem / 1048576)) + " MB";
             dt.Rows.Add(dRow);
 
             int memType = 0;
