@@ -19,6 +19,7 @@ namespace Sherlock.Library
             // The encoded key is the 15 bytes of DigitalProductId from offset 52 on. The value must
             // exist and hold at least 67 bytes.
             byte[] digitalPID = (byte[])myKey.GetValue("DigitalProductId");
+            myKey.Close();
 
             byte[] key = new byte[15];
             Array.Copy(digitalPID, 52, key, 0, key.Length);            

@@ -15,11 +15,14 @@ namespace Sherlock.Library
 
             // Network printer connections are listed first, then local printers.
             GetSubKeys1(key, dt);
+            if (key != null)
+                key.Close();
 
             RegistryKey key3 = Registry.LocalMachine;
             key3 = key3.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers");
 
             GetSubKeys3(key3, dt);
+            key3.Close();
         }
 
         /// <summary>
@@ -59,6 +62,7 @@ namespace Sherlock.Library
                 }
 
                 GetSubKeys1(key2, dt);
+                key2.Close();
             }
         }
 
@@ -92,6 +96,7 @@ namespace Sherlock.Library
                 }
 
                 GetSubKeys3(key2, dt);
+                key2.Close();
             }
         }
     }
