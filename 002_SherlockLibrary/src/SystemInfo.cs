@@ -36,17 +36,20 @@ namespace Sherlock.Library
             drDate["Value"] = DateTime.Today.ToLongDateString();
             dt.Rows.Add(drDate);
 
-            ManagementObjectSearcher systemSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem");
-            foreach (ManagementObject result in systemSearcher.Get())
+            using (ManagementObjectSearcher systemSearcher = new ManagementObjectSearcher("SELECT * FROM Win32_OperatingSystem"))
+            using (ManagementObjectCollection results = systemSearcher.Get())
             {
-                // WMI returns the name with a "|" and further details; everything from the first
-                // bar on is cut. Example: "Windows X|C:\\..." becomes "Windows X".
-                _operatingSystem = Regex.Replace(result["name"].ToString(), "\\|.*", string.Empty);
+                foreach (ManagementObject result in results)
+                {
+                    // WMI returns the name with a "|" and further details; everything from the first
+                    // bar on is cut. Example: "Windows X|C:\\..." becomes "Windows X".
+                    _operatingSystem = Regex.Replace(result["name"].ToString(), "\\|.*", string.Empty);
 
-                DataRow drName = dt.NewRow();
-                drName["Label"] = "Operating System";
-                drName["Value"] = _operatingSystem + " (" + result["version"].ToString() + ")";
-                dt.Rows.Add(drName);
+                    DataRow drName = dt.NewRow();
+                    drName["Label"] = "Operating System";
+                    drName["Value"] = _operatingSystem + " (" + result["version"].ToString() + ")";
+                    dt.Rows.Add(drName);
+                }
             }
 
             DataRow drUser = dt.NewRow();

@@ -15,11 +15,13 @@ namespace Sherlock.Library
             try
             {
                 string strResult = string.Empty;
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(pstrWMIQuery);
-            
-                foreach (ManagementObject result in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(pstrWMIQuery))
+                using (ManagementObjectCollection results = searcher.Get())
                 {
-                    strResult = strResult + GetPropertyValue(result, pstrPropertyName, "None") + Environment.NewLine;
+                    foreach (ManagementObject result in results)
+                    {
+                        strResult = strResult + GetPropertyValue(result, pstrPropertyName, "None") + Environment.NewLine;
+                    }
                 }
                 return strResult;
             }
