@@ -10,19 +10,17 @@ namespace Sherlock.Library
 	{
         public void GetPrinter(DataTable dt)
         {
-            RegistryKey key = Registry.LocalMachine;
-            key = key.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Print\Providers\LanMan Print Services\Servers");
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Print\Providers\LanMan Print Services\Servers");
 
             // Network printer connections are listed first, then local printers.
-            GetSubKeys1(key, dt);
+            GetNetworkPrinters(key, dt);
             if (key != null)
                 key.Close();
 
-            RegistryKey key3 = Registry.LocalMachine;
-            key3 = key3.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers");
+            RegistryKey localKey = Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Control\Print\Printers");
 
-            GetSubKeys3(key3, dt);
-            key3.Close();
+            GetLocalPrinters(localKey, dt);
+            localKey.Close();
         }
 
         /// <summary>
@@ -30,30 +28,29 @@ namespace Sherlock.Library
         /// Printer Driver, a uNCName, or both. The driver name becomes the Label, with a trailing
         /// colon.
         /// </summary>
-        private void GetSubKeys1(RegistryKey SubKey, DataTable dt)
+        private void GetNetworkPrinters(RegistryKey SubKey, DataTable dt)
         {
             if (SubKey == null)
                 return;
 
-            foreach (string key1 in SubKey.GetSubKeyNames())
+            foreach (string subKeyName in SubKey.GetSubKeyNames())
             {
                 bool add = false;
                 // A row is created on every pass but added only when add is set. Rows that are not
                 // added never join the table.
                 DataRow dRow = dt.NewRow();
-                RegistryKey key2 = Registry.LocalMachine;
-                key2 = SubKey.OpenSubKey(key1);
+                RegistryKey printerKey = SubKey.OpenSubKey(subKeyName);
 
-                if (key2.GetValue("Printer Driver") != null)
+                if (printerKey.GetValue("Printer Driver") != null)
                 {
                     add = true;
-                    dRow["Label"] = key2.GetValue("Printer Driver").ToString() + ":";
+                    dRow["Label"] = printerKey.GetValue("Printer Driver").ToString() + ":";
                 }
                 
-                if (key2.GetValue("uNCName") != null)
+                if (printerKey.GetValue("uNCName") != null)
                 {
                     add = true;
-                    dRow["Value"] = key2.GetValue("uNCName").ToString();
+                    dRow["Value"] = printerKey.GetValue("uNCName").ToString();
                 }
 
                 if (add)
@@ -61,33 +58,32 @@ namespace Sherlock.Library
                     dt.Rows.Add(dRow);
                 }
 
-                GetSubKeys1(key2, dt);
-                key2.Close();
+                GetNetworkPrinters(printerKey, dt);
+                printerKey.Close();
             }
         }
 
         /// <summary>
-        /// Follows the same rules as GetSubKeys1, but takes the Port value in place of uNCName.
+        /// Follows the same rules as GetNetworkPrinters, but takes the Port value in place of uNCName.
         /// </summary>
-        private void GetSubKeys3(RegistryKey SubKey, DataTable dt)
+        private void GetLocalPrinters(RegistryKey SubKey, DataTable dt)
         {
-            foreach (string key1 in SubKey.GetSubKeyNames())
+            foreach (string subKeyName in SubKey.GetSubKeyNames())
             {
                 DataRow dRow = dt.NewRow();
                 bool add = false;
-                RegistryKey key2 = Registry.LocalMachine;
-                key2 = SubKey.OpenSubKey(key1);
+                RegistryKey printerKey = SubKey.OpenSubKey(subKeyName);
 
-                if (key2.GetValue("Printer Driver") != null)
+                if (printerKey.GetValue("Printer Driver") != null)
                 {
                     add = true;
-                    dRow["Label"] = key2.GetValue("Printer Driver") + ":";
+                    dRow["Label"] = printerKey.GetValue("Printer Driver") + ":";
                 }   
              
-                if (key2.GetValue("Port") != null)
+                if (printerKey.GetValue("Port") != null)
                 {
                     add = true;
-                    dRow["Value"] = key2.GetValue("Port").ToString();
+                    dRow["Value"] = printerKey.GetValue("Port").ToString();
                 }
 
                 if (add)
@@ -95,8 +91,8 @@ namespace Sherlock.Library
                     dt.Rows.Add(dRow);
                 }
 
-                GetSubKeys3(key2, dt);
-                key2.Close();
+                GetLocalPrinters(printerKey, dt);
+                printerKey.Close();
             }
         }
     }
