@@ -65,8 +65,8 @@ namespace Sherlock.Library
                 }
             }
             
-            // Create UnHardDrive ArrayList to store the Hard Drive information
-            ArrayList uhdArray = new ArrayList();
+            // Create an ArrayList to store the Hard Drive information
+            ArrayList hardDrives = new ArrayList();
             // Create Management Object Searcher
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT * FROM Win32_DiskDrive");
 
@@ -75,14 +75,14 @@ namespace Sherlock.Library
             // because ToString is called on each.
             foreach (ManagementObject managementObject in searcher.Get())
             {
-                // Create Uninstall Hard Drive Object
-                UnHardDrive uhd = new UnHardDrive();
-                // Specify data and add the Uninstall Hard drive object to the ArrayList
-                uhd.Name = managementObject["Name"].ToString();
-                uhd.Model = managementObject["Model"].ToString();
-                uhd.Type = managementObject["InterfaceType"].ToString();                
-                uhd.Status = managementObject["Status"].ToString();
-                uhdArray.Add(uhd);
+                // Create Hard Drive Object
+                HardDriveInfo hardDrive = new HardDriveInfo();
+                // Specify data and add the Hard drive object to the ArrayList
+                hardDrive.Name = managementObject["Name"].ToString();
+                hardDrive.Model = managementObject["Model"].ToString();
+                hardDrive.Type = managementObject["InterfaceType"].ToString();                
+                hardDrive.Status = managementObject["Status"].ToString();
+                hardDrives.Add(hardDrive);
             }
 
             // Retrieve the serial number for each hard drive
@@ -92,67 +92,64 @@ namespace Sherlock.Library
                 // Serial numbers come from Win32_PhysicalMedia and are matched to disks purely by
                 // position.
                 searcher = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMedia");
-                // Counter to iterate through the ArrayList of UnHardDrives
+                // Counter to iterate through the ArrayList of hard drives
                 int i = 0;
                 foreach (ManagementObject managementObject in searcher.Get())
                 {
                     // Both classes list the drives in the same order, so the first medium goes to
-                    // uhdArray[0]. Media past the last disk, such as optical media, are left out.
-                    if (i == uhdArray.Count)
+                    // hardDrives[0]. Media past the last disk, such as optical media, are left out.
+                    if (i == hardDrives.Count)
                         break;
-                    UnHardDrive uhd = (UnHardDrive)uhdArray[i];
+                    HardDriveInfo hardDrive = (HardDriveInfo)hardDrives[i];
                     // A missing serial number is shown as "None".
                     if (managementObject["SerialNumber"] == null)
-                        uhd.SerialNo = "None";
+                        hardDrive.SerialNo = "None";
                     else
-                        uhd.SerialNo = managementObject["SerialNumber"].ToString();
+                        hardDrive.SerialNo = managementObject["SerialNumber"].ToString();
                     i++;					
                 }
 
                 // Get values and iterate through ArrayList to display each object
-                foreach (UnHardDrive managementObject in uhdArray)
+                foreach (HardDriveInfo hardDrive in hardDrives)
                 {
                     // Adds five rows per disk in a fixed order: name, model, type, serial number,
                     // status.
                     DataRow dRowHardDriveName = dt.NewRow();
                     dRowHardDriveName["Label"] = "Hard Drive Name";
-                    dRowHardDriveName["Value"] = managementObject.Name;                   
+                    dRowHardDriveName["Value"] = hardDrive.Name;                   
                     dt.Rows.Add(dRowHardDriveName);
 
                     DataRow dRowHardDriveModel = dt.NewRow();
                     dRowHardDriveModel["Label"] = "Model";
-                    dRowHardDriveModel["Value"] = managementObject.Model;                   
+                    dRowHardDriveModel["Value"] = hardDrive.Model;                   
                     dt.Rows.Add(dRowHardDriveModel);
 
                     DataRow dRowHardDriveType = dt.NewRow();
                     dRowHardDriveType["Label"] = "Type";
-                    dRowHardDriveType["Value"] = managementObject.Type;
+                    dRowHardDriveType["Value"] = hardDrive.Type;
                     dt.Rows.Add(dRowHardDriveType);
 
                     DataRow dRowHardDriveSerialNo = dt.NewRow();
                     dRowHardDriveSerialNo["Label"] = "Serial Number";
-                    dRowHardDriveSerialNo["Value"] = managementObject.SerialNo;
+                    dRowHardDriveSerialNo["Value"] = hardDrive.SerialNo;
                     dt.Rows.Add(dRowHardDriveSerialNo);
 
                     DataRow dRowHardDriveStatus = dt.NewRow();
                     dRowHardDriveStatus["Label"] = "Status";
-                    dRowHardDriveStatus["Value"] = managementObject.Status;
+                    dRowHardDriveStatus["Value"] = hardDrive.Status;
                     dt.Rows.Add(dRowHardDriveStatus);					
                 }
             }
         }
 
         /// <summary>
-        /// Uninstall Object
+        /// Holds one disk's values between the Win32_DiskDrive pass and the serial number pass.
+        /// Every field starts null.
         /// </summary>
-        private class UnHardDrive
+        private class HardDriveInfo
         {
             // Declare variables
             private string model = null;
-            /// <summary>
-            /// Holds one disk's values between the Win32_DiskDrive pass and the serial number pass.
-            /// Every field starts null.
-            /// </summary>
             private string type = null;
             private string serialNo = null;
             private string status = null;
