@@ -16,9 +16,9 @@ namespace Sherlock.Library
             dRow["Label"] = "Controllers:";
             dt.Rows.Add(dRow);
 
-            DataRow dRowColByUSB = dt.NewRow();
-            dRowColByUSB["Value"] = Utilities.GetWMIValue("Name", "Select Name from Win32_1394Controller");
-            dt.Rows.Add(dRowColByUSB);
+            DataRow dRowColBy1394 = dt.NewRow();
+            dRowColBy1394["Value"] = Utilities.GetWMIValue("Name", "Select Name from Win32_1394Controller");
+            dt.Rows.Add(dRowColBy1394);
 
             DataRow dRowColByIDE = dt.NewRow();
             dRowColByIDE["Value"] = Utilities.GetWMIValue("Name", "Select Name from Win32_IDEController");

@@ -108,10 +108,10 @@ namespace Sherlock.Library
                 dRowSerial["Value"] = serialNum;
                 dt.Rows.Add(dRowSerial);
 
-                DataRow dRowBIOSVerison = dt.NewRow();
-                dRowBIOSVerison["Label"] = "BIOS Version";
-                dRowBIOSVerison["Value"] = biosVer;
-                dt.Rows.Add(dRowBIOSVerison);
+                DataRow dRowBIOSVersion = dt.NewRow();
+                dRowBIOSVersion["Label"] = "BIOS Version";
+                dRowBIOSVersion["Value"] = biosVer;
+                dt.Rows.Add(dRowBIOSVersion);
 
                 DataRow dRowPrimBus = dt.NewRow();
                 dRowPrimBus["Label"] = "Primary Bus Type";
