@@ -26,9 +26,6 @@ namespace Sherlock.Library
             // Using the using let's us automatically call the Disposal method of the registry key when we are done. This ensures we free up the resources cleanly.
             using (key)
             {
-                // Create an ArrayList to hold all the registry values that we are going to retrieve from the uninstaller
-                ArrayList entries = new ArrayList();
-				
                 // This returns all the sub keys under the Uninstall key. For all appearances they seem to be GUIDs of the software installed, however - not all guids are software. For most part you can say all the GUIDS returned are installed software.
                 // Each guid has all the registry values such as DisplayName, UninstallString, ProductID, etc.. as explained above
                 string[] subKeys = key.GetSubKeyNames();
@@ -59,15 +56,14 @@ namespace Sherlock.Library
                 }
             }
 
-            RegistryKey localMachine = Registry.LocalMachine;
             // This is read outside the uninstall loop, so the definition row is attempted even
             // when no software row was added above. Without the key there is no definition row.
-            localMachine = localMachine.OpenSubKey(@"SOFTWARE\Symantec\SharedDefs");
-            if (localMachine == null)
+            RegistryKey sharedDefs = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Symantec\SharedDefs");
+            if (sharedDefs == null)
                 return;
 
-            string LastUpdated = localMachine.GetValue("DEFWATCH_10").ToString();
-            localMachine.Close();
+            string LastUpdated = sharedDefs.GetValue("DEFWATCH_10").ToString();
+            sharedDefs.Close();
             // The pattern removes the fixed short-path folder prefix, leaving only the file name
             // part. Every occurrence is removed.
             LastUpdated = System.Text.RegularExpressions.Regex.Replace(LastUpdated, @"C:\\PROGRA~1\\COMMON~1\\SYMANT~1\\VIRUSD~1\\", string.Empty);
