@@ -12,19 +12,17 @@ namespace Sherlock.Library
 	{
         public void GetMemory(DataTable dt)
         {
-            ManagementObject managementObject = new ManagementObject("Win32_ComputerSystem.Name='" + System.Environment.MachineName.ToString() + "'");
+            ManagementObject managementObject = new ManagementObject("Win32_ComputerSystem.Name='" + System.Environment.MachineName + "'");
             managementObject.Get();
             long mem = Convert.ToInt64(managementObject["totalphysicalmemory"]);
             DataRow dRow = dt.NewRow();
-            // "label" in lower case still finds the Label column, because DataRow lookup by name
-            // falls back to a case-insensitive match.
-            dRow["label"] = "Installed Memory";
+            dRow["Label"] = "Installed Memory";
             // This is integer division, so any remainder is dropped before " MB" is appended.
             dRow["Value"] = Convert.ToString((mem / 1048576)) + " MB";
             dt.Rows.Add(dRow);
 
             int memType = 0;
-            decimal Mem = 0;
+            decimal capacity = 0;
             ManagementObjectSearcher searcher = new ManagementObjectSearcher("Select * from Win32_PhysicalMemoryArray");
 
             foreach (ManagementObject share in searcher.Get())
@@ -158,15 +156,15 @@ namespace Sherlock.Library
 
                 if (share.GetPropertyValue("Capacity") != null)
                 {
-                    Mem += Convert.ToDecimal(share.GetPropertyValue("Capacity"));
+                    capacity += Convert.ToDecimal(share.GetPropertyValue("Capacity"));
                     // Capacity is in bytes, and 1048576 bytes make one MB: 4294967296 gives 4096,
                     // rounded to whole MB.
-                    Mem = (Mem / 1048576);
-                    Mem = Math.Round(Mem, 0);
+                    capacity = (capacity / 1048576);
+                    capacity = Math.Round(capacity, 0);
 
                     DataRow dRowMemCapacity = dt.NewRow();
                     dRowMemCapacity["Label"] = "Capacity";
-                    dRowMemCapacity["Value"] = Mem + " MB";
+                    dRowMemCapacity["Value"] = capacity + " MB";
                     dt.Rows.Add(dRowMemCapacity);
                 }
             }
