@@ -43,24 +43,21 @@ namespace Sherlock.Library
             }
 
             // The cache query runs once, after every processor's rows, so each cache appears once.
-            ManagementObjectSearcher searcher1 = new ManagementObjectSearcher("Select * from Win32_CacheMemory");
+            ManagementObjectSearcher cacheSearcher = new ManagementObjectSearcher("Select * from Win32_CacheMemory");
 
-            foreach (ManagementObject result1 in searcher1.Get())
+            foreach (ManagementObject cache in cacheSearcher.Get())
             {
-                // The counter restarts for each cache object, so it never sums across caches;
-                // it just holds this one's size.
-                Int32 intCache = 0;
-                intCache += Convert.ToInt32(result1.GetPropertyValue("InstalledSize"));
+                int intCache = Convert.ToInt32(cache.GetPropertyValue("InstalledSize"));
                 string cacheMemory = string.Empty;
                 // A size of exactly 100 matches neither test and yields a row with an empty
                 // value. Example: 64 reads as primary, 512 as secondary.
                 if (intCache < 100)
                 {
-                    cacheMemory = result1.GetPropertyValue("InstalledSize").ToString() + "  kilobyte primary memory cache";
+                    cacheMemory = cache.GetPropertyValue("InstalledSize").ToString() + "  kilobyte primary memory cache";
                 }
                 if (intCache > 100)
                 {
-                    cacheMemory = result1.GetPropertyValue("InstalledSize").ToString() + "  kilobytes secondary memory cache" + Environment.NewLine + Environment.NewLine;
+                    cacheMemory = cache.GetPropertyValue("InstalledSize").ToString() + "  kilobytes secondary memory cache" + Environment.NewLine + Environment.NewLine;
                 }
                 DataRow dr = dt.NewRow();
                 dr["Label"] = "Cache";
