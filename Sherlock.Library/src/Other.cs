@@ -12,18 +12,15 @@ namespace Sherlock.Library
 	{
         public void GetOther(DataTable dt)
         {
-            RegistryKey key = Registry.LocalMachine;
-
             // ControlSet001 is read directly, not CurrentControlSet. A missing key adds nothing.
-            key = key.OpenSubKey(@"SYSTEM\ControlSet001\Enum\USB\");
+            RegistryKey key = Registry.LocalMachine.OpenSubKey(@"SYSTEM\ControlSet001\Enum\USB\");
             if (key != null)
             {
                 GetSubKeys(key, dt);
                 key.Close();
             }
 
-            RegistryKey key1 = Registry.LocalMachine;
-            key1 = key1.OpenSubKey(@"SYSTEM\ControlSet001\Enum\HID");
+            RegistryKey key1 = Registry.LocalMachine.OpenSubKey(@"SYSTEM\ControlSet001\Enum\HID");
             if (key1 != null)
             {
                 GetSubKeys(key1, dt);
@@ -44,7 +41,7 @@ namespace Sherlock.Library
             {
                 if (strKeys != null)
                 {
-                    RegistryKey key = Registry.LocalMachine;
+                    RegistryKey key;
                     try
                     {
                         key = SubKey.OpenSubKey(strKeys);
