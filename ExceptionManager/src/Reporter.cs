@@ -83,14 +83,14 @@ namespace ExceptionManager
 		{
 			// Machine, user and OS are read when the record is built, not when the Reporter is
 			// created.
-			get{return Environment.MachineName.ToString();}
+			get{return Environment.MachineName;}
 		}
 		/// <summary>
 		/// returns the current username
 		/// </summary>
 		public string UserName
 		{
-			get{return Environment.UserName.ToString();}
+			get{return Environment.UserName;}
 		}
 		/// <summary>
 		/// the operating system of the PC when the error occurred
@@ -144,20 +144,20 @@ namespace ExceptionManager
 				bldXml.Append("</Exception>");
 				bldXml.Append("</ExceptionManager>");
 	
-				StreamWriter b;
+				StreamWriter writer;
 				// Each call appends a complete <ExceptionManager> root, so after a second error
 				// the file holds several roots in sequence and is not one well-formed XML
 				// document.
 				if (File.Exists(System.Windows.Forms.Application.StartupPath + "\\Exception.xml") == true)
 				{
-					b = File.AppendText(System.Windows.Forms.Application.StartupPath + "\\Exception.xml");
+					writer = File.AppendText(System.Windows.Forms.Application.StartupPath + "\\Exception.xml");
 				} 
 				else 
 				{
-					b = File.CreateText(System.Windows.Forms.Application.StartupPath + "\\Exception.xml");
+					writer = File.CreateText(System.Windows.Forms.Application.StartupPath + "\\Exception.xml");
 				}
-				b.Write(bldXml.ToString());
-				b.Close();
+				writer.Write(bldXml.ToString());
+				writer.Close();
 
 				// The prompt appears only when the log file exists after the write, so the user is
 				// asked once per reported error.
