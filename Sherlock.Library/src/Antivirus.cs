@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Microsoft.Win32;
-using System.Collections;
 using System.Text.RegularExpressions;
 
 namespace Sherlock.Library
